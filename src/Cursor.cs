@@ -171,7 +171,7 @@ public class Cursor : CustomGameObject
     }
     void OnTriggerExit(Collider other)
     {
-        if ((other.CompareTag("grabZone")) && mState == CursorState.EMPTY)
+        if ((other.CompareTag("grabZone")) && mState == CursorState.CAN_GRAB)
         {
             mState = CursorState.EMPTY;
         }

@@ -1,0 +1,6 @@
+public enum CursorState
+{
+    EMPTY,
+    CAN_GRAB,
+    MOVE_TOTEM,
+}
