@@ -58,7 +58,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w)
+        private Quaternion(float x, float y, float z, float w)
         {
             this.x = x;
             this.y = y;
@@ -118,8 +118,7 @@ namespace UnityEngine
 
         private static float Degrees(float radians)
         {
-            float degrees = radians * 180f / Mathf.PI;
-            return degrees < 0 ? degrees + 360f : degrees;
+            return (radians * 180f / Mathf.PI + 360f) % 360f;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
