@@ -187,7 +187,7 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 sInFrame = true;
-                foreach (MonoBehaviour b in Running())
+                foreach (MonoBehaviour b in All<MonoBehaviour>())
                     if (!b.mStarted && Runs(b))
                     {
                         b.mStarted = true;
@@ -210,13 +210,12 @@ namespace UnityEngine
 
         private static void SendAll(string message)
         {
-            foreach (MonoBehaviour b in Running())
+            foreach (MonoBehaviour b in All<MonoBehaviour>())
                 if (b.mStarted && Runs(b))
                     Send(b, message, null);
         }
 
-        internal static List<MonoBehaviour> Running() =>
-            ActiveObjects.SelectMany(o => o.mComponents.OfType<MonoBehaviour>()).ToList();
+        internal static List<T> All<T>() => ActiveObjects.SelectMany(o => o.mComponents.OfType<T>()).ToList();
 
         private static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 

@@ -118,7 +118,7 @@ namespace UnityEngine.SceneManagement
             sPending = -1;
             Engine.Clear();
             sScenes[sActive]();
-            foreach (MonoBehaviour b in Engine.Running())
+            foreach (MonoBehaviour b in Engine.All<MonoBehaviour>())
                 if (b.enabled)
                     Engine.Send(b, "OnLevelWasLoaded", sActive);
         }

@@ -35,12 +35,10 @@ namespace UnityEngine
 
         internal static void Clear() => sTouching.Clear();
 
-        private static List<T> All<T>() => Engine.ActiveObjects.SelectMany(o => o.mComponents.OfType<T>()).ToList();
-
         internal static void Step()
         {
             float dt = Time.fixedDeltaTime;
-            foreach (Rigidbody body in All<Rigidbody>().Where(b => !b.isKinematic))
+            foreach (Rigidbody body in Engine.All<Rigidbody>().Where(b => !b.isKinematic))
             {
                 if (body.useGravity)
                     body.velocity += new Vector3(0, -9.81f, 0) * dt;
@@ -50,7 +48,7 @@ namespace UnityEngine
                     body.transform.rotation = Quaternion.AngleAxis(speed * dt * 180f / Mathf.PI, body.angularVelocity) * body.transform.rotation;
             }
 
-            List<Collider> colliders = All<Collider>();
+            List<Collider> colliders = Engine.All<Collider>();
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -95,7 +93,7 @@ namespace UnityEngine
             hit = default;
             direction = direction.normalized;
             float nearest = float.MaxValue;
-            foreach (Collider c in All<Collider>().Where(c => !c.isTrigger))
+            foreach (Collider c in Engine.All<Collider>().Where(c => !c.isTrigger))
             {
                 Vector3 min = c.transform.position - c.transform.localScale * 0.5f;
                 Vector3 max = c.transform.position + c.transform.localScale * 0.5f;
