@@ -54,6 +54,7 @@ public class Cursor : CustomGameObject
     // Use this for initialization
     void Start()
     {
+        register();
         mState = CursorState.EMPTY;
     }
 
@@ -183,9 +184,6 @@ public class Cursor : CustomGameObject
 
     public override void OnGameStateChange(GameStateManager.GameState previousState, GameStateManager.GameState currentState)
     {
-        if(currentState == GameStateManager.GameState.WIN)
-        {
-            enabled = false;
-        }
+        // Cursor stays enabled at WIN: Update glides the hand to its end point and turns the dome.
     }
 }

@@ -21,7 +21,7 @@ public class CustomGameObject : MonoBehaviour, GameObjectManager.OnGameStateChan
         unregister();
     }
 
-    private void register()
+    protected void register()
     {
         Debug.Log(gameObject.name);
         // Without a manager the object is never registered and receives no notifications.

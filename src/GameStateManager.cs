@@ -55,7 +55,7 @@ public class GameStateManager : MonoBehaviour
 
     public void setGameState(GameState state)
     {
-        GameObjectManager.getDefault().notifyGameStateChange(mPreviousGameState,state);
+        GameObjectManager.getDefault().notifyGameStateChange(mCurrentGameState,state);
         mPreviousGameState = mCurrentGameState;
         mCurrentGameState = state;
 

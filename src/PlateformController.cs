@@ -22,6 +22,7 @@ public class PlateformController : CustomGameObject
     // Use this for initialization
     void Start()
     {
+        register();
         mBody = GetComponent<Rigidbody>();
         // Limits the tilt angle to 0 to 170 degrees.
         if(mMaxRotationAngle > 170f)
@@ -72,16 +73,22 @@ public class PlateformController : CustomGameObject
         if (curAngularVelocity.x > mMaxAngularVelocity)
         {
             curAngularVelocity.x = mMaxAngularVelocity;
+        }else if(curAngularVelocity.x < -mMaxAngularVelocity)
+        {
+            curAngularVelocity.x = -mMaxAngularVelocity;
         }
         curAngularVelocity.y = 0;
         if (curAngularVelocity.z > mMaxAngularVelocity)
         {
             curAngularVelocity.z = mMaxAngularVelocity;
+        }else if(curAngularVelocity.z < -mMaxAngularVelocity)
+        {
+            curAngularVelocity.z = -mMaxAngularVelocity;
         }
 
 
 		// With no input, the current spin is kept rather than eased toward zero.
-		if ((LR + UD) != 0f) {
+		if (LR != 0f || UD != 0f) {
 			curAngularVelocity = Vector3.Lerp (curAngularVelocity, dessiredAngularVelocity, mLerpSpeed * Time.deltaTime);
 		}
 		
