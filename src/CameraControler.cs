@@ -43,8 +43,7 @@ public class CameraControler : MonoBehaviour {
         {
             // Each frame covers mLerpSpeed * deltaTime of the remaining gap, so the camera slows
             // as it nears the end pose; e.g. 10 at 60 fps moves about a sixth per frame.
-            Vector3 lerpPos = Vector3.Lerp(transform.position, mCameraPosAtEnd.position, mLerpSpeed * Time.deltaTime);
-            transform.position = lerpPos;
+            transform.position = Vector3.Lerp(transform.position, mCameraPosAtEnd.position, mLerpSpeed * Time.deltaTime);
             return;
         }
 

@@ -23,7 +23,6 @@ public class LerpToRigidBody : MonoBehaviour {
     {
         // MovePosition in FixedUpdate moves the body toward the target minus mOffset through
         // physics; deltaTime here is the fixed step.
-        Vector3 newPos = Vector3.Lerp(transform.position, mTargetTransform.position- mOffset, mLerpSpeed * Time.deltaTime);
-        mBody.MovePosition(newPos);
+        mBody.MovePosition(Vector3.Lerp(transform.position, mTargetTransform.position- mOffset, mLerpSpeed * Time.deltaTime));
     }
 }
