@@ -42,9 +42,9 @@ public class PlateformControllerNoPhysics: MonoBehaviour {
         
 		// y is fixed at 1 and the vector normalized, so input sets the lean; e.g. LR 1 and UD 0
 		// after mAngularFactor gives a 45 degree lean.
-		Vector3 dessiredAngularVelocity = new Vector3 (LR, 1f, (UD)).normalized;
+		Vector3 desiredUp = new Vector3 (LR, 1f, UD).normalized;
 
-		transform.up = Vector3.Lerp (transform.up, dessiredAngularVelocity, mLerpSpeed * Time.fixedDeltaTime);
+		transform.up = Vector3.Lerp (transform.up, desiredUp, mLerpSpeed * Time.fixedDeltaTime);
         
     }
 }
