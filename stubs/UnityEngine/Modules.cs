@@ -41,8 +41,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.ActiveObjects.Where(o => o.tag == "MainCamera")
-            .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.All<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
     }
 
     public class Material : Object
